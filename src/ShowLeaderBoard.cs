@@ -1,0 +1,57 @@
+using UnityEngine;
+using System;
+using GooglePlayGames;
+
+public class ShowLeaderBoard : MonoBehaviour
+{
+	private int temp1;
+	private int temp2;
+	private int temp3;
+
+	string id2 = "YOUR_LEADERBOARD_ID";
+	
+	void OnEnable()
+	{
+		// BestScore reads as 0 if it was never saved.
+		temp2 = PlayerPrefs.GetInt("BestScore");
+
+
+		// Activate sets Social.Active to PlayGamesPlatform, which the casts in Clicked rely on.
+		GooglePlayGames.PlayGamesPlatform.Activate();
+		if(Social.localUser.authenticated)
+		{
+			// The score is submitted only if the player is already signed in, and the result is
+			// ignored.
+			Social.ReportScore(temp2, id2, (bool success)=>
+			                               {
+				return;
+			});
+		}
+	}
+
+	private static Action<bool> tx;
+	public void Clicked()
+	{
+		if(!closeDb.isDb)
+		{
+			PlayGamesPlatform.Activate();
+			
+			if(!Social.localUser.authenticated)
+			{
+				// If sign-in fails, no leaderboard is shown.
+				Social.localUser.Authenticate ((bool success1) =>
+				{
+					if (success1) 
+					{
+						((PlayGamesPlatform)Social.Active).ShowLeaderboardUI(id2);
+					}
+					return;
+				});
+			}
+			else
+			{
+				((PlayGamesPlatform)Social.Active).ShowLeaderboardUI(id2);
+			}
+		}
+	}
+}
