@@ -170,7 +170,7 @@ public class GamContollerUI : MonoBehaviour
 			switch (starCollect) {
 			case 1: 
 				LevelCompleteDB.SetActive (true);
-				LevelCompleteDB.transform.GetChild (1).transform.GetChild (1).gameObject.SetActive (true);
+				LevelCompleteDB.transform.GetChild (1).transform.GetChild (0).gameObject.SetActive (true);
 
 				starCollect = 0;
 				PlayerPreManager.SetStarGainValu (PlayerPreManager.GetStarGainValu () + 1);
@@ -260,9 +260,8 @@ public class GamContollerUI : MonoBehaviour
 				movesCount = 0;
 				print ("1 star");
 			}
-			// Exactly target + 3 matches no branch, so neither a complete nor a fail dialog
-			// appears.
-			if (movesCount > movetargettcout + 3) {
+			// Three or more moves over the target fail.
+			if (movesCount >= movetargettcout + 3) {
 				print ("level faild");
 				forLevleFaild = true;
 				levelFaildDd.SetActive (true);

@@ -218,6 +218,7 @@ void Awake()
 			break;
 
 		case SKU_1000000_COINS:
+ 			PlayerPreManager.SetNew_Hint(PlayerPreManager.GetNew_Hit()+AppController.inAppCoinsAdded);
 			OpenIAB.consumeProduct(purchase);
 			break;
 
