@@ -226,10 +226,10 @@ public class GamContollerUI : MonoBehaviour
 					LevelCompleteDB.transform.GetChild (1).transform.GetChild (i).gameObject.SetActive (true);
 					topsmallStarCollect [i].SetActive (true);
 				}
+				SetValue_ForHit ();
 				UnlockNext_LevelFun ();
 				starAchivemtnOb [2].SetActive (true);
 				PlayerPreManager.SetStarGainValu (PlayerPreManager.GetStarGainValu () + 3);
-				SetValue_ForHit ();
 				// This reset to 0 keeps the checks below from also matching after a 3-star win,
 				// unless the target is -1 or less.
 				movesCount = 0;
