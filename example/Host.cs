@@ -77,7 +77,8 @@ public static class Host
             Console.WriteLine(w[0] + ": scene " + Application.loadedLevel + " has nothing for it");
         else
         {
-            command.act(w);
+            try { command.act(w); }
+            catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is KeyNotFoundException) { Console.WriteLine("see README for " + w[0]); }
             Frames(3);
         }
         return State();

@@ -168,7 +168,7 @@ public class GameTests
         Assert.Contains("dialog LevelComplete stars *--, achievement *--", Run("play"));
         Assert.Equal(1, PlayerPrefs.GetInt("StarGain"));
         Assert.Equal(2, AppController.stLevel_id);
-        Assert.Equal(2, PlayerPreManager.GetLevelNumber_Value());
+        Assert.Equal(2, PlayerPrefs.GetInt("LevelNumber"));
     }
 
     [Fact]
