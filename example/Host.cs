@@ -116,8 +116,9 @@ public static class Host
         for (int i = 0; i < 1000 && OpenDialog() == null; i++) EngineHost.Frame();
     }
 
-    static GameObject OpenDialog() =>
-        new[] { ui.LevelCompleteDB, ui.levelFaildDd, ui.InApp_DB, ui.PauseDb }.FirstOrDefault(d => d.activeSelf);
+    static GameObject[] Dialogs() => new[] { ui.LevelCompleteDB, ui.levelFaildDd, ui.InApp_DB, ui.PauseDb };
+
+    static GameObject OpenDialog() => Dialogs().FirstOrDefault(d => d.activeSelf);
 
     static void OnDialog(Action<GameObject> button)
     {
@@ -272,7 +273,7 @@ public static class Host
             s.Append(", " + ui.hud.GetComponent<SpriteRenderer>().sprite?.name + ", label " + Lit(ui.levelNameSprite));
             if (ui.LevelCompleteDB.activeSelf)
                 s.Append("\ndialog LevelComplete stars " + Lit(ui.LevelCompleteDB.transform.GetChild(1).children()) + ", achievement " + Lit(ui.starAchivemtnOb));
-            foreach (var d in new[] { ui.levelFaildDd, ui.InApp_DB, ui.PauseDb }.Where(d => d.activeSelf))
+            foreach (var d in Dialogs().Skip(1).Where(d => d.activeSelf))
                 s.Append("\ndialog " + d.name);
             s.Append("\ntop stars " + Lit(ui.topsmallStarCollect));
         }

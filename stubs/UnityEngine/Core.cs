@@ -61,14 +61,19 @@ namespace UnityEngine
         // Awake on a script's first activation, then OnEnable; OnDisable when it goes inactive.
         internal void Notify(bool on)
         {
-            foreach (var b in comps.OfType<MonoBehaviour>().ToList())
-            {
-                if (on && !b.awoken) { b.awoken = true; EngineHost.Send(b, "Awake"); }
-                if (b.enabled) EngineHost.Send(b, on ? "OnEnable" : "OnDisable");
-            }
+            foreach (var b in comps.OfType<MonoBehaviour>().ToList()) Turn(b, on);
             foreach (var child in transform.children.ToList())
                 if (child.gameObject.active) child.gameObject.Notify(on);
         }
+
+        static void Turn(MonoBehaviour b, bool on)
+        {
+            if (on && !b.awoken) { b.awoken = true; EngineHost.Send(b, "Awake"); }
+            if (b.enabled) EngineHost.Send(b, on ? "OnEnable" : "OnDisable");
+        }
+
+        // The components of every active object.
+        internal static List<T> Active<T>() => all.Where(g => g.activeInHierarchy).SelectMany(g => g.comps.OfType<T>()).ToList();
 
         public T GetComponent<T>() => comps.OfType<T>().FirstOrDefault();
 
@@ -76,12 +81,7 @@ namespace UnityEngine
         {
             var c = new T { gameObject = this };
             comps.Add(c);
-            if (c is MonoBehaviour b && activeInHierarchy)
-            {
-                b.awoken = true;
-                EngineHost.Send(b, "Awake");
-                EngineHost.Send(b, "OnEnable");
-            }
+            if (c is MonoBehaviour b && activeInHierarchy) Turn(b, true);
             return c;
         }
 
@@ -223,13 +223,13 @@ namespace UnityEngine
 
         public static void Frame()
         {
-            var live = GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.comps.OfType<MonoBehaviour>()).ToList();
+            var live = GameObject.Active<MonoBehaviour>();
             foreach (var b in live)
                 if (!b.started && Live(b)) { b.started = true; Send(b, "Start"); }
             foreach (var b in live)
                 if (Live(b)) Send(b, "Update");
             if (Input.down)
-                foreach (var c in Physics2D.Colliders())
+                foreach (var c in GameObject.Active<Collider2D>())
                     if (c.OverlapPoint(Input.mousePosition)) SendAll(c.gameObject, "OnMouseDown");
             Physics2D.Step();
             SetInput(TouchPhase.Canceled, Input.mousePosition);

@@ -2,7 +2,6 @@
 // are boxes around their object's position, and a new contact stops the body or calls the triggers.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -51,13 +50,10 @@ namespace UnityEngine
     {
         static readonly HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
 
-        internal static List<Collider2D> Colliders() =>
-            GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.comps.OfType<Collider2D>()).ToList();
-
         internal static void Step()
         {
-            var colliders = Colliders();
-            foreach (var body in GameObject.all.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Rigidbody2D>()).Where(b => b != null).ToList())
+            var colliders = GameObject.Active<Collider2D>();
+            foreach (var body in GameObject.Active<Rigidbody2D>())
             {
                 body.transform.position += (Vector3)(body.velocity * Time.deltaTime);
                 var own = body.GetComponent<Collider2D>();
