@@ -284,7 +284,8 @@ public class GamContollerUI : MonoBehaviour
 		 newBesttarget= PlayerPreManager.GetCurrenttarget();
 
 		 bestTargetcount =PlayerPreManager.GetBesttarget ();
-		 if (bestTargetcount < newBesttarget) {
+		 // Fewer moves are better; 0 means nothing is saved yet.
+		 if (newBesttarget > 0 && (bestTargetcount == 0 || newBesttarget < bestTargetcount)) {
 			
 			PlayerPreManager.Setbesttarget (newBesttarget);
 		}
@@ -297,11 +298,10 @@ public class GamContollerUI : MonoBehaviour
 		if (AppController.stLevel_id >= PlayerPreManager.GetLevelNumber_Value ()) {
 			// currently stage is 1 ,it is unlockled so it will unlock next stage
 			if (AppController.stLevel_id < 50) {
-			// At level 50 the id is not advanced, so NextLevelPlay_Fun sends the player to scene
-			// 1.
-			AppController.stLevel_id++;
 			PlayerPreManager.SetLevelNumber_Value (PlayerPreManager.GetLevelNumber_Value () + 1);
 			}
+			// After level 50 the id is 51, so NextLevelPlay_Fun sends the player to scene 1.
+			AppController.stLevel_id++;
 		} else {
 			AppController.stLevel_id++;
 		}
@@ -332,6 +332,8 @@ public class GamContollerUI : MonoBehaviour
 		
 		for (int i=0; i<GridTileArry.Length;i++)
 		{
+			// The search above stops at each path tile, so later slots may not be filled yet.
+			GridTileArry[i]=Grid.transform.GetChild(i).gameObject;
 
 			// Starts the animator of the first child on every occupied tile that is not on the
 			// path.
@@ -389,7 +391,7 @@ public class GamContollerUI : MonoBehaviour
 	public void NextLevelPlay_Fun(GameObject obj)
 	{
 		
-		if (  AppController.stLevel_id < 50 ) {
+		if (  AppController.stLevel_id <= 50 ) {
 			AudioSource.PlayClipAtPoint(NextLevelSound, transform.position, 1.0f);
 			AppController.IsDialogShow=false;
 			// Scene 3 reloads with the already advanced stLevel_id.
@@ -411,9 +413,9 @@ public class GamContollerUI : MonoBehaviour
 	{	
 		
 		LevelCompleteDB.SetActive (true);
-		// Sets the unlock count directly to the new id, not just one more than the saved value.
+		// Raises the unlock count to the new id; it never lowers it.
 		AppController.stLevel_id++;
-		PlayerPreManager.SetLevelNumber_Value (AppController.stLevel_id);
+		PlayerPreManager.SetLevelNumber_Value (Math.Max (AppController.stLevel_id, PlayerPreManager.GetLevelNumber_Value ()));
 		
 		for (int i = 0; i < LevelCompleteDB.transform.GetChild (1).childCount; i++) {
 			LevelCompleteDB.transform.GetChild (1).transform.GetChild (i).gameObject.SetActive (true);

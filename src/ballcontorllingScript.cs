@@ -161,7 +161,8 @@ public class ballcontorllingScript : MonoBehaviour
     {
         if (col.gameObject.tag == "Star")
         {
-            counter++;
+            // The last path entry stays the target.
+            if (counter < AppController.path.Count - 1) counter++;
             obj = (GameObject)(AppController.path[counter]);
 
 
@@ -177,7 +178,7 @@ public class ballcontorllingScript : MonoBehaviour
 			canMove = true;
 			
 			
-			counter++;
+			if (counter < AppController.path.Count - 1) counter++;
 			
 			obj = (GameObject)(AppController.path[counter]);
 			

@@ -158,6 +158,12 @@ public class GameTests
         Assert.Contains("dialog LevelComplete", Run("play"));
         Assert.Equal(1, GamContollerUI.starCollect);
         Assert.False(Host.ball.gameObject.activeSelf);
+        // A tile and a star on the last tile of the path leave the end as the ball's target.
+        Run("replay", "swipe 1 1 up", "swipe 3 0 left", "swipe 3 1 left");
+        foreach (var tag in new[] { "Tile", "Star" })
+            new GameObject(tag) { tag = tag }.AddComponent<BoxCollider2D>().transform.position = Cell(10).transform.position;
+        Assert.Contains("dialog LevelComplete", Run("play"));
+        Assert.DoesNotContain("OutOfRange", output.ToString());
     }
 
     [Fact]
@@ -202,9 +208,14 @@ public class GameTests
         Assert.Equal((5, 5), (AppController.stLevel_id, PlayerPreManager.GetLevelNumber_Value()));
         Complete(2, 2);
         Assert.Equal((3, 5), (AppController.stLevel_id, PlayerPreManager.GetLevelNumber_Value()));
-        PlayerPreManager.SetLevelNumber_Value(50);
+        PlayerPreManager.SetLevelNumber_Value(49);
+        Complete(2, 49);
+        Assert.Contains("level 50", Run("next"));
         Complete(2, 50);
-        Assert.Equal((50, 50), (AppController.stLevel_id, PlayerPreManager.GetLevelNumber_Value()));
+        Assert.Equal((51, 50), (AppController.stLevel_id, PlayerPreManager.GetLevelNumber_Value()));
+        Assert.Contains("level 50", Run("replay"));
+        Complete(2, 50);
+        Assert.StartsWith("scene 1", Run("next"));
     }
 
     [Fact]
@@ -218,13 +229,14 @@ public class GameTests
     }
 
     [Fact]
-    public void Best_IsKeptOnlyWhenBeaten()
+    public void Best_IsKeptOnlyWhenBeatenByFewerMoves()
     {
-        PlayerPreManager.Setbesttarget(5);
-        PlayerPreManager.Setcurrenttarget(3);
+        PlayerPreManager.Setcurrenttarget(5);
         Assert.Contains("best 5", Level(2));
         PlayerPreManager.Setcurrenttarget(7);
-        Assert.Contains("best 7", Level(2));
+        Assert.Contains("best 5", Level(2));
+        PlayerPreManager.Setcurrenttarget(3);
+        Assert.Contains("best 3", Level(2));
     }
 
     [Fact]
@@ -266,6 +278,8 @@ public class GameTests
         Assert.Contains("level 2", Run("swipe 1 1 up", "refresh"));
         Assert.Equal(5, Id(5));
         Assert.Contains("dialog LevelComplete stars ***", Run("force"));
+        Assert.Equal(3, PlayerPreManager.GetLevelNumber_Value());
+        Run("level 2 1", "force");
         Assert.Equal(3, PlayerPreManager.GetLevelNumber_Value());
         Assert.DoesNotContain("dialog", Run("close"));
         Assert.StartsWith("scene 2", Run("levels"));
