@@ -432,11 +432,11 @@ public class GamContollerUI : MonoBehaviour
 		// is found.
 		if (AppController.LastCurrentTileObj.Count != 0 && AppController.LastTileobj.Count !=0 &&  !(ballcontorllingScript.hasFoundPath) )
 		{
-			GameObject ur = AppController.LastTileobj.Pop ();
-			GameObject asd = AppController.LastCurrentTileObj.Pop ();
+			GameObject lastCell = AppController.LastTileobj.Pop ();
+			GameObject lastTile = AppController.LastCurrentTileObj.Pop ();
 			// Puts the tile back under the parent it had before and at that parent's origin.
-			asd.transform.parent = ur.transform;
-			asd.transform.localPosition = new Vector3 (0f, 0f, 0f);
+			lastTile.transform.parent = lastCell.transform;
+			lastTile.transform.localPosition = new Vector3 (0f, 0f, 0f);
 		}
 	}
 /* function to perform hint action; opens the purchase dialog when no hints are left */

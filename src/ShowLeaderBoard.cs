@@ -5,15 +5,15 @@ using GooglePlayGames;
 public class ShowLeaderBoard : MonoBehaviour
 {
 	private int temp1;
-	private int temp2;
+	private int bestScore;
 	private int temp3;
 
-	string id2 = "YOUR_LEADERBOARD_ID";
+	string leaderboardId = "YOUR_LEADERBOARD_ID";
 	
 	void OnEnable()
 	{
 		// BestScore reads as 0 if it was never saved.
-		temp2 = PlayerPrefs.GetInt("BestScore");
+		bestScore = PlayerPrefs.GetInt("BestScore");
 
 
 		// Activate sets Social.Active to PlayGamesPlatform, which the casts in Clicked rely on.
@@ -22,7 +22,7 @@ public class ShowLeaderBoard : MonoBehaviour
 		{
 			// The score is submitted only if the player is already signed in, and the result is
 			// ignored.
-			Social.ReportScore(temp2, id2, (bool success)=>
+			Social.ReportScore(bestScore, leaderboardId, (bool success)=>
 			                               {
 				return;
 			});
@@ -39,18 +39,18 @@ public class ShowLeaderBoard : MonoBehaviour
 			if(!Social.localUser.authenticated)
 			{
 				// If sign-in fails, no leaderboard is shown.
-				Social.localUser.Authenticate ((bool success1) =>
+				Social.localUser.Authenticate ((bool success) =>
 				{
-					if (success1) 
+					if (success) 
 					{
-						((PlayGamesPlatform)Social.Active).ShowLeaderboardUI(id2);
+						((PlayGamesPlatform)Social.Active).ShowLeaderboardUI(leaderboardId);
 					}
 					return;
 				});
 			}
 			else
 			{
-				((PlayGamesPlatform)Social.Active).ShowLeaderboardUI(id2);
+				((PlayGamesPlatform)Social.Active).ShowLeaderboardUI(leaderboardId);
 			}
 		}
 	}

@@ -35,9 +35,9 @@ public class TileMovementScript : MonoBehaviour {
 		{
 			// Random.Range with ints excludes the upper bound, so the idle state is 1, 2 or 3.
 			// State 4 is kept only for when check is raised.
-			int ss=UnityEngine.Random.Range(1,4);
+			int idleState=UnityEngine.Random.Range(1,4);
 			
-			GetComponent<Animator>().SetInteger("state",ss);
+			GetComponent<Animator>().SetInteger("state",idleState);
 		}
 	}
 	void Start () {
@@ -78,17 +78,17 @@ public class TileMovementScript : MonoBehaviour {
 			switch (AppController.stMod_id)
 			{
 			case 1:
-					TileMovement_Fun1();
+					TileMovement_SwipeFun();
 				break;
 			case 2:
-				TileMovement_Fun1();
+				TileMovement_SwipeFun();
 				break;
 				
 			case 3:
-					TileMovement_Fun1();
+					TileMovement_SwipeFun();
 				break;
 			case 4:
-				TileMovement_Fun2();
+				TileMovement_TapOrSwipeFun();
 				break;
 			default:
 				break;
@@ -101,7 +101,7 @@ public class TileMovementScript : MonoBehaviour {
 			print("animate me");
 		}
 	}
-	void TileMovement_Fun1()
+	void TileMovement_SwipeFun()
 	{
 		
 		if (Utility.isClicked_2D(GetComponent<Collider2D>()) && !(ballcontorllingScript.hasFoundPath))
@@ -120,7 +120,7 @@ public class TileMovementScript : MonoBehaviour {
             GameObject.FindGameObjectWithTag("Start").transform.parent.GetComponent<GridNeighboursfinding_script>().StartFindingPath();
 		}
 	}
-	void TileMovement_Fun2()
+	void TileMovement_TapOrSwipeFun()
 	{
 		
 		if (Utility.isClicked_2D(GetComponent<Collider2D>()) && GamContollerUI.isballReachedHome != true)

@@ -9,8 +9,8 @@ public class ballcontorllingScript : MonoBehaviour
 {
 
     public static int counter = 1;
-    GameObject obj;
-    Rigidbody2D bollRb;
+    GameObject target;
+    Rigidbody2D ballRb;
     Vector3 diff;
     public static bool canMove;
     public AudioClip starCollectsound;
@@ -20,11 +20,11 @@ public class ballcontorllingScript : MonoBehaviour
     GameObject grid;
     public static bool hasFoundPath;
 	bool isPreMovementLerp;
-	float tempT;
+	float preMovementT;
 	/* initializing objects */
 	void Awake()
 	{
-		bollRb=GetComponent<Rigidbody2D>();
+		ballRb=GetComponent<Rigidbody2D>();
 	}
 
 	void Start()
@@ -56,7 +56,7 @@ public class ballcontorllingScript : MonoBehaviour
 			
 			if (timer < 1)
 			{
-				transform.localPosition = new Vector3(Mathf.Lerp(this.transform.localPosition.x, obj.transform.GetChild(childCounter).transform.localPosition.x, timer), Mathf.Lerp(this.transform.localPosition.y, obj.transform.GetChild(childCounter).transform.localPosition.y, timer), 0);
+				transform.localPosition = new Vector3(Mathf.Lerp(this.transform.localPosition.x, target.transform.GetChild(childCounter).transform.localPosition.x, timer), Mathf.Lerp(this.transform.localPosition.y, target.transform.GetChild(childCounter).transform.localPosition.y, timer), 0);
 				timer += 0.1f;
 				
 			}
@@ -72,9 +72,9 @@ public class ballcontorllingScript : MonoBehaviour
 				if (counter < AppController.path.Count - 1)
 				{
 					counter++;
-					obj = (GameObject)(AppController.path[counter]);
-					obj = obj.transform.GetChild(0).gameObject;
-					transform.parent = obj.transform;
+					target = (GameObject)(AppController.path[counter]);
+					target = target.transform.GetChild(0).gameObject;
+					transform.parent = target.transform;
 					timer = 0;
 					childCounter = 0;
 					
@@ -97,37 +97,37 @@ public class ballcontorllingScript : MonoBehaviour
         {
 		TileMovementScript.check = true;
 		
-		Vector3 diff1 = obj.transform.position - this.transform.position;
+		Vector3 toTarget = target.transform.position - this.transform.position;
         // Pushes once toward the target and then clears canMove, so the force is not re-applied
         // each frame. A Tile collision sets canMove again.
-        bollRb.AddForce((Vector2)(diff1 * 500));
+        ballRb.AddForce((Vector2)(toTarget * 500));
         canMove = false;
         }
     }
 	void preMovementSettingOfBall()
 	{
 		
-		if(tempT<=1.0f)
+		if(preMovementT<=1.0f)
 		{
-			// tempT grows by 0.45 per second, so the settle-in lasts about 2.2 s before movement
-			// starts.
-			tempT+=Time.deltaTime*0.45f;
-			this.transform.localPosition=new Vector2(Mathf.Lerp(this.transform.localPosition.x,0.024f,tempT),Mathf.Lerp(this.transform.localPosition.y,-0.010f,tempT));
-			this.transform.localScale=new Vector2(Mathf.Lerp(this.transform.localScale.x,1.2f,tempT),Mathf.Lerp(this.transform.localScale.y,1.2f,tempT));
+			// preMovementT grows by 0.45 per second, so the settle-in lasts about 2.2 s before
+			// movement starts.
+			preMovementT+=Time.deltaTime*0.45f;
+			this.transform.localPosition=new Vector2(Mathf.Lerp(this.transform.localPosition.x,0.024f,preMovementT),Mathf.Lerp(this.transform.localPosition.y,-0.010f,preMovementT));
+			this.transform.localScale=new Vector2(Mathf.Lerp(this.transform.localScale.x,1.2f,preMovementT),Mathf.Lerp(this.transform.localScale.y,1.2f,preMovementT));
 			for(int i=0;i<grid.transform.childCount;i++)
 		{
 			GameObject t_obj=grid.transform.GetChild(i).gameObject;
 			
 			if(t_obj.transform.childCount>0)
 			{
-				t_obj.transform.localScale=new Vector2(Mathf.Lerp(t_obj.transform.localScale.x,1.23f,tempT),Mathf.Lerp(t_obj.transform.localScale.y,1.2f,tempT));
+				t_obj.transform.localScale=new Vector2(Mathf.Lerp(t_obj.transform.localScale.x,1.23f,preMovementT),Mathf.Lerp(t_obj.transform.localScale.y,1.2f,preMovementT));
 			}
 		}
 			
 		}
 		else
 		{
-			tempT =0.0f;
+			preMovementT =0.0f;
 			isPreMovementLerp = false;
 			startMovmentPost();
 		}
@@ -143,11 +143,11 @@ public class ballcontorllingScript : MonoBehaviour
 		counter = 1;
         canMove = true;
         hasFoundPath = true;
-        obj = (GameObject)(AppController.path[counter]);
+        target = (GameObject)(AppController.path[counter]);
         gameObject.AddComponent<Rigidbody2D>();
-        bollRb = GetComponent<Rigidbody2D>();
+        ballRb = GetComponent<Rigidbody2D>();
         // Gravity is off so that only the applied forces move the ball.
-        bollRb.gravityScale = 0;
+        ballRb.gravityScale = 0;
         foreach (GameObject t_obj in AppController.path)
         {
             t_obj.transform.GetChild(0).transform.GetChild(0).gameObject.SetActive(true); ;
@@ -163,15 +163,15 @@ public class ballcontorllingScript : MonoBehaviour
         {
             // The last path entry stays the target.
             if (counter < AppController.path.Count - 1) counter++;
-            obj = (GameObject)(AppController.path[counter]);
+            target = (GameObject)(AppController.path[counter]);
 
 
             // Disabling the collider keeps one star from advancing counter twice.
             col.gameObject.GetComponent<Collider2D>().enabled = false;
             GamContollerUI.StarCollectFuntoin(1);
-			Vector3 diff1 = obj.transform.position - this.transform.position;
-			print(diff1 + "Problemm" + obj.name);
-            bollRb.AddForce((Vector2)(diff1 * 200f));
+			Vector3 toTarget = target.transform.position - this.transform.position;
+			print(toTarget + "Problemm" + target.name);
+            ballRb.AddForce((Vector2)(toTarget * 200f));
 		}
 		if (col.gameObject.tag == "Tile" && AppController.path.Count>0)
 		{
@@ -180,7 +180,7 @@ public class ballcontorllingScript : MonoBehaviour
 			
 			if (counter < AppController.path.Count - 1) counter++;
 			
-			obj = (GameObject)(AppController.path[counter]);
+			target = (GameObject)(AppController.path[counter]);
 			
 			
 			col.gameObject.GetComponent<Collider2D>().enabled = false;

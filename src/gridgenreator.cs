@@ -6,7 +6,7 @@ public class gridgenreator : MonoBehaviour
     public int yColum;
     public float xOffset;
     public float yOffset;
-    Vector3 starPosiotion;
+    Vector3 startPosition;
     public GameObject tile;
     // Use this for initialization
     void Start()
@@ -17,20 +17,20 @@ public class gridgenreator : MonoBehaviour
     {
         // The template tile's position is the top-left cell. Copies are laid out rightward and
         // downward from it.
-        starPosiotion = tile.transform.position;
+        startPosition = tile.transform.position;
         for (int y = 0; y < nRows; y++)
         {
             for (int x = 0; x < ncoloumn; x++)
             {
-                GameObject temp = Instantiate(tile) as GameObject;
-                temp.transform.position = new Vector3(starPosiotion.x, starPosiotion.y, starPosiotion.z);
-                temp.transform.SetParent(this.transform);
-                starPosiotion.x += x_Offset;
+                GameObject cell = Instantiate(tile) as GameObject;
+                cell.transform.position = new Vector3(startPosition.x, startPosition.y, startPosition.z);
+                cell.transform.SetParent(this.transform);
+                startPosition.x += x_Offset;
             }
             // Each row restarts at the template's x. With offsets 1 and 2, row 2 column 3 sits at
             // x+3, y-4.
-            starPosiotion.x = tile.transform.position.x;
-            starPosiotion.y -= y_offset;
+            startPosition.x = tile.transform.position.x;
+            startPosition.y -= y_offset;
         }
     }
 }
