@@ -66,7 +66,7 @@ public class TileMovementScript : MonoBehaviour {
 		{
 			if(GetComponent<Animator>())
 			{
-				GetComponent<Animator>().SetInteger("state",(int)(4));
+				GetComponent<Animator>().SetInteger("state",4);
 			}
 		}
 		// Rotatable tiles ignore input while a dialog is shown. Movable tiles do not test this
@@ -229,7 +229,6 @@ public class TileMovementScript : MonoBehaviour {
 	{
 		if (CanRotate)
 		{
-			Vector3 pos = Utility.getPositionVector2();
 			if (Engle < 360.0f)
 			{
 				// Each tap turns the tile a further 90 degrees clockwise and counts one move.

@@ -72,7 +72,7 @@ public class ballcontorllingScript : MonoBehaviour
 				if (counter < AppController.path.Count - 1)
 				{
 					counter++;
-					target = (GameObject)(AppController.path[counter]);
+					target = (GameObject)AppController.path[counter];
 					target = target.transform.GetChild(0).gameObject;
 					transform.parent = target.transform;
 					timer = 0;
@@ -100,7 +100,7 @@ public class ballcontorllingScript : MonoBehaviour
 		Vector3 toTarget = target.transform.position - this.transform.position;
         // Pushes once toward the target and then clears canMove, so the force is not re-applied
         // each frame. A Tile collision sets canMove again.
-        ballRb.AddForce((Vector2)(toTarget * 500));
+        ballRb.AddForce(toTarget * 500);
         canMove = false;
         }
     }
@@ -143,15 +143,15 @@ public class ballcontorllingScript : MonoBehaviour
 		counter = 1;
         canMove = true;
         hasFoundPath = true;
-        target = (GameObject)(AppController.path[counter]);
+        target = (GameObject)AppController.path[counter];
         gameObject.AddComponent<Rigidbody2D>();
         ballRb = GetComponent<Rigidbody2D>();
         // Gravity is off so that only the applied forces move the ball.
         ballRb.gravityScale = 0;
         foreach (GameObject t_obj in AppController.path)
         {
-            t_obj.transform.GetChild(0).transform.GetChild(0).gameObject.SetActive(true); ;
-            t_obj.transform.GetChild(0).transform.GetChild(1).gameObject.SetActive(true); ;
+            t_obj.transform.GetChild(0).transform.GetChild(0).gameObject.SetActive(true);
+            t_obj.transform.GetChild(0).transform.GetChild(1).gameObject.SetActive(true);
             // Disabling path tile colliders stops them from being tapped or swiped while the ball
             // rolls.
             t_obj.transform.GetChild(0).GetComponent<Collider2D>().enabled = false;
@@ -163,7 +163,7 @@ public class ballcontorllingScript : MonoBehaviour
         {
             // The last path entry stays the target.
             if (counter < AppController.path.Count - 1) counter++;
-            target = (GameObject)(AppController.path[counter]);
+            target = (GameObject)AppController.path[counter];
 
 
             // Disabling the collider keeps one star from advancing counter twice.
@@ -171,7 +171,7 @@ public class ballcontorllingScript : MonoBehaviour
             GamContollerUI.StarCollectFuntoin(1);
 			Vector3 toTarget = target.transform.position - this.transform.position;
 			print(toTarget + "Problemm" + target.name);
-            ballRb.AddForce((Vector2)(toTarget * 200f));
+            ballRb.AddForce(toTarget * 200f);
 		}
 		if (col.gameObject.tag == "Tile" && AppController.path.Count>0)
 		{
@@ -180,7 +180,7 @@ public class ballcontorllingScript : MonoBehaviour
 			
 			if (counter < AppController.path.Count - 1) counter++;
 			
-			target = (GameObject)(AppController.path[counter]);
+			target = (GameObject)AppController.path[counter];
 			
 			
 			col.gameObject.GetComponent<Collider2D>().enabled = false;

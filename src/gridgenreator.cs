@@ -22,8 +22,8 @@ public class gridgenreator : MonoBehaviour
         {
             for (int x = 0; x < ncoloumn; x++)
             {
-                GameObject cell = Instantiate(tile) as GameObject;
-                cell.transform.position = new Vector3(startPosition.x, startPosition.y, startPosition.z);
+                GameObject cell = Instantiate(tile);
+                cell.transform.position = startPosition;
                 cell.transform.SetParent(this.transform);
                 startPosition.x += x_Offset;
             }
