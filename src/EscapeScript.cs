@@ -3,7 +3,7 @@ using UnityEngine;
 public class EscapeScript : MonoBehaviour {
 
     public int GoToLevel=1;
-    public static  bool isRatus = false;
+    public static  bool isRateUs = false;
 	public bool isMainMenu = false;
 	public bool BackAllowd = true;
 	public GameObject rateUsDialog;
@@ -27,7 +27,7 @@ public class EscapeScript : MonoBehaviour {
                 {
                     
                 }
-                isRatus = !isRatus;
+                isRateUs = !isRateUs;
                 // GetInt returns 0 for an unset key. Until "Rated" is nonzero, back toggles the
                 // rate dialog instead of quitting.
                 if (PlayerPrefs.GetInt("Rated") == 0)
