@@ -6,7 +6,7 @@ public class gridgenreator : MonoBehaviour
     public int yColum;
     public float xOffset;
     public float yOffset;
-    Vector3 startPosition;
+    Vector3 nextCellPosition;
     public GameObject tile;
     // Use this for initialization
     void Start()
@@ -17,20 +17,20 @@ public class gridgenreator : MonoBehaviour
     {
         // The template tile's position is the top-left cell. Copies are laid out rightward and
         // downward from it.
-        startPosition = tile.transform.position;
+        nextCellPosition = tile.transform.position;
         for (int y = 0; y < nRows; y++)
         {
             for (int x = 0; x < ncoloumn; x++)
             {
                 GameObject cell = Instantiate(tile);
-                cell.transform.position = startPosition;
+                cell.transform.position = nextCellPosition;
                 cell.transform.SetParent(this.transform);
-                startPosition.x += x_Offset;
+                nextCellPosition.x += x_Offset;
             }
             // Each row restarts at the template's x. With offsets 1 and 2, row 2 column 3 sits at
             // x+3, y-4.
-            startPosition.x = tile.transform.position.x;
-            startPosition.y -= y_offset;
+            nextCellPosition.x = tile.transform.position.x;
+            nextCellPosition.y -= y_offset;
         }
     }
 }
